@@ -1,0 +1,201 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using TMPro;
+using System.Xml.Serialization;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// Holds the game state shared by the spawners, hazards and shark: phase, health, score and pause.
+/// </summary>
+public class GameController : MonoBehaviour
+{
+    public float colorTime = 1, fishPower = 2, currSpeed = 4.5f;
+    public SharkController player;
+    public Image transition;
+    public TextMeshProUGUI scoreText, ending, TapScreen, highScoreText, highscoreTranslate, GameOverText;
+    public GameObject HealthFish, fishesHolder, Top, PanelInfo, WelcomeScreen, BackButton, PauseButton, mainUI, finalBanner, mask, LocUI, Bottom;
+    public GameObject[] vals;
+    [SerializeField] List<Sprite> listOfBackgrounds;
+    bool speedSet = false, once = true, once2 = true;
+    public List<GameObject> fishes = new List<GameObject>();
+    public Coroutine showBannerCor;
+    public AudioManager audioManager;
+    public float tracker;
+    public int score, highscore, health = 100, channelCount, phaseSegment = 0, gamePhase = 0, tutorialsNeeded = 22;
+    public bool gamePaused = true, firstEncounter = false;
+    public Animator uiAnimator;
+    public Image healthBar;
+    Vector2 movementDir;
+
+    /// <summary>
+    /// Time is frozen whenever the game is paused or the app loses focus, and it runs only when
+    /// both are unpaused and focused.
+    /// </summary>
+    private void OnApplicationFocus(bool focus)
+    {
+        if (!gamePaused)
+        {
+            if(focus)
+                Time.timeScale = 1;
+            else
+                Time.timeScale = 0;
+        }
+        else
+        {
+            Time.timeScale = 0;
+        }
+    }
+    void Start()
+    {
+        
+        LocalizationManager.i.init(LocalizationManager.GetApplicationSystemLanguage().ToString());
+        GameOverText.text = LocalizationManager.i.GetText("deathscreen_title");
+        highscoreTranslate.text = LocalizationManager.i.GetText("highscore_deathscreen");
+
+        QualitySettings.antiAliasing = 4;
+        QualitySettings.shadowCascades = 4;
+        Application.targetFrameRate = 300;
+        InstantiateBackgrounds();
+        vals = new GameObject[2];
+        highscore = PlayerPrefs.GetInt("HighScore");
+        // Any saved high score means a previous run, so the tutorial count drops to zero.
+        if(highscore > 0)
+        {
+            tutorialsNeeded = 0;
+        }
+        channelCount = Random.Range(0, 5);
+        highScoreText.text = highscore.ToString();
+    }
+    public IEnumerator ShowBanner()
+    {
+        yield return new WaitForSeconds(1);
+        // The banner slides in, stays for three seconds, then slides out to x = 35.
+        finalBanner.transform.DOMove(new Vector3(-10, 0, 0), .5f);
+        yield return new WaitForSeconds(3);
+        finalBanner.transform.DOMove(new Vector3(35, 0, 0), .5f);
+    }
+    public void ShowDeadScreen()
+    {
+        // Last-run values are saved for the next scene; the menu resets them to zero.
+        PlayerPrefs.SetInt("lastScore", score);
+        PlayerPrefs.SetInt("lastPhase", gamePhase);
+        PlayerPrefs.SetInt("lastSegment", phaseSegment);
+        transition.gameObject.SetActive(true);
+        transition.DOColor(new Color(0, 0, 0, 1), .6f);
+        // The displayed score becomes the best of the two, and HighScore is written only when this
+        // run ties or beats it.
+        if (highscore > score)
+        {
+            score = highscore;
+        }
+        else
+        {
+            PlayerPrefs.SetInt("HighScore", score);
+        }
+        scoreText.text = score.ToString();
+        LocUI.SetActive(false);
+        mainUI.transform.DOMove(new Vector3(0f, 0f, 0), .5f);
+        Bottom.transform.DOMove(new Vector3(0, -12), .5f);
+    }
+    public void RestartGame()
+    {
+        SceneManager.LoadScene("Bridatec");
+    }
+    public void ReplayGame()
+    {
+        SceneManager.LoadScene("Bridatec");
+    }
+    public void GoToMenu()
+    {
+        SceneManager.LoadScene("Menu");
+    }
+    void Update()
+    {
+        // All branches require speedSet to be false. The phase 1 and 2 settings are each guarded
+        // by their own flag, so they apply a single time.
+        if (gamePhase == 0 && !speedSet)
+        {
+            currSpeed = 4f;
+            speedSet = true;
+            fishPower = 3f;
+            tracker = 25;
+        }
+        else if (gamePhase == 1 && !speedSet)
+        {
+            if (once2)
+            {
+                fishPower = 4f;
+                once2 = false;
+                currSpeed = 4.5f;
+            }
+        }
+        else if (gamePhase == 2 && !speedSet)
+        {
+            if (once)
+            {
+                phaseSegment = 0;
+                fishPower = 5f;
+                once = false;
+                currSpeed = 5f;
+            }
+        }
+    }
+
+    public void Pause()
+    {
+        Debug.Log(Time.timeScale);
+        audioManager.Play(audioManager.UIClick);
+        // The current velocity is kept so Resume can restore it.
+        movementDir = player.speedAndDirection;
+        player.speedAndDirection = new Vector2(0, 0);
+        gamePaused = true;
+        BackButton.SetActive(true);
+        PauseButton.SetActive(false);
+        LocUI.SetActive(false);
+        mask.SetActive(true);
+        PanelInfo.SetActive(true);
+    }
+    public void Resume()
+    {
+        Debug.Log(Time.timeScale);
+        audioManager.Play(audioManager.UIClick);
+        player.speedAndDirection = movementDir;
+        gamePaused = false;
+        BackButton.SetActive(false);
+        PauseButton.SetActive(true);
+        LocUI.SetActive(true);
+        mask.SetActive(false);
+        PanelInfo.SetActive(false);
+    }
+
+    private void InstantiateBackgrounds()
+    {
+        // Five tiles placed 331 units apart, at x = -662, -331, 0, 331 and 662.
+        for (int x = -2; x <= 2; x++)
+        {
+            GameObject newBackground = new GameObject();
+            if (phaseSegment == 0)
+            {
+                newBackground.name = "BackGround";
+            }
+            else
+
+            {
+                newBackground.name = "BackGround_Dark";
+
+            }
+            newBackground.transform.position = new Vector3(0 + (x * 331), 0);
+            SpriteRenderer spriteRenderer = newBackground.AddComponent<SpriteRenderer>();
+            // phaseSegment indexes the sprite list, so the list needs an entry for each segment
+            // value used.
+            spriteRenderer.sprite = listOfBackgrounds[phaseSegment];
+            spriteRenderer.sortingOrder = -1;
+            Instantiate(newBackground);
+        }
+        
+
+    }
+}
