@@ -10,22 +10,18 @@ using DG.Tweening;
 /// <summary>
 /// Holds the game state shared by the spawners, hazards and shark: phase, health, score and pause.
 /// </summary>
-public class GameController : MonoBehaviour
+public partial class GameController : MonoBehaviour
 {
     public float colorTime = 1, fishPower = 2, currSpeed = 4.5f;
     public SharkController player;
-    public Image transition;
-    public TextMeshProUGUI scoreText, ending, TapScreen, highScoreText, highscoreTranslate, GameOverText;
-    public GameObject HealthFish, fishesHolder, Top, PanelInfo, WelcomeScreen, BackButton, PauseButton, mainUI, finalBanner, mask, LocUI, Bottom;
+    public TextMeshProUGUI ending, TapScreen, highScoreText, highscoreTranslate, GameOverText;
+    public GameObject fishesHolder, PanelInfo, WelcomeScreen, BackButton, PauseButton, mainUI, finalBanner, mask, LocUI, Bottom;
     public GameObject[] vals;
     [SerializeField] List<Sprite> listOfBackgrounds;
     bool speedSet = false, once = true, once2 = true;
     public List<GameObject> fishes = new List<GameObject>();
-    public Coroutine showBannerCor;
-    public AudioManager audioManager;
     public float tracker;
-    public int score, highscore, health = 100, channelCount, phaseSegment = 0, gamePhase = 0, tutorialsNeeded = 22;
-    public bool gamePaused = true, firstEncounter = false;
+    public int highscore, channelCount, tutorialsNeeded = 22;
     public Animator uiAnimator;
     public Image healthBar;
     Vector2 movementDir;
@@ -69,22 +65,17 @@ public class GameController : MonoBehaviour
         channelCount = Random.Range(0, 5);
         highScoreText.text = highscore.ToString();
     }
-    public IEnumerator ShowBanner()
-    {
-        yield return new WaitForSeconds(1);
-        // The banner slides in, stays for three seconds, then slides out to x = 35.
-        finalBanner.transform.DOMove(new Vector3(-10, 0, 0), .5f);
-        yield return new WaitForSeconds(3);
-        finalBanner.transform.DOMove(new Vector3(35, 0, 0), .5f);
-    }
-    public void ShowDeadScreen()
+    /// <summary>
+    /// The dead screen's second part, run by ShowDeadScreen.
+    /// </summary>
+    void ShowRunResults()
     {
         // Last-run values are saved for the next scene; the menu resets them to zero.
         PlayerPrefs.SetInt("lastScore", score);
         PlayerPrefs.SetInt("lastPhase", gamePhase);
         PlayerPrefs.SetInt("lastSegment", phaseSegment);
         transition.gameObject.SetActive(true);
-        transition.DOColor(new Color(0, 0, 0, 1), .6f);
+        transition.GetComponent<Image>().DOColor(new Color(0, 0, 0, 1), .6f);
         // The displayed score becomes the best of the two, and HighScore is written only when this
         // run ties or beats it.
         if (highscore > score)
@@ -112,7 +103,10 @@ public class GameController : MonoBehaviour
     {
         SceneManager.LoadScene("Menu");
     }
-    void Update()
+    /// <summary>
+    /// The per-phase settings, run by Update every frame.
+    /// </summary>
+    void UpdatePhaseSettings()
     {
         // All branches require speedSet to be false. The phase 1 and 2 settings are each guarded
         // by their own flag, so they apply a single time.

@@ -13,7 +13,7 @@ using UnityEngine.Audio;
 /// death overlays; progress is kept in PlayerPrefs under "lastPhase", "lastSegment", "lastScore"
 /// and "HighScore".
 /// </summary>
-public class GameController : MonoBehaviour
+public partial class GameController : MonoBehaviour
 {
     public bool gamePaused = false;
 
@@ -154,6 +154,7 @@ public class GameController : MonoBehaviour
         }
         DeathScreen.transform.DOMove(Vector3.zero, 0.7f);
         menuBG.GetComponent<Image>().DOFade(0.7f, 0.5f);
+        ShowRunResults();
     }
 
 
@@ -217,8 +218,8 @@ public class GameController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
-        
+        UpdatePhaseSettings();
+
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Escape toggles the pause menu. menuPhase is the source of truth, and gamePaused is

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public class SharkController : MonoBehaviour
 {   
-    public FixedJoystick joyStick;
+    public Joystick joyStick;
     public float speed = 2f;
     public Direction lastFrameDir = Direction.Right;
     public Direction direction = Direction.Right;
