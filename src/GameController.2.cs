@@ -27,22 +27,15 @@ public partial class GameController : MonoBehaviour
     Vector2 movementDir;
 
     /// <summary>
-    /// Time is frozen whenever the game is paused or the app loses focus, and it runs only when
-    /// both are unpaused and focused.
+    /// Time is frozen while the app has no focus and runs when it has it; pausing the game is the
+    /// gamePaused flag's job.
     /// </summary>
     private void OnApplicationFocus(bool focus)
     {
-        if (!gamePaused)
-        {
-            if(focus)
-                Time.timeScale = 1;
-            else
-                Time.timeScale = 0;
-        }
+        if(focus)
+            Time.timeScale = 1;
         else
-        {
             Time.timeScale = 0;
-        }
     }
     void Start()
     {
@@ -108,8 +101,7 @@ public partial class GameController : MonoBehaviour
     /// </summary>
     void UpdatePhaseSettings()
     {
-        // All branches require speedSet to be false. The phase 1 and 2 settings are each guarded
-        // by their own flag, so they apply a single time.
+        // Each phase's settings are guarded by their own flag, so they apply a single time.
         if (gamePhase == 0 && !speedSet)
         {
             currSpeed = 4f;
@@ -117,7 +109,7 @@ public partial class GameController : MonoBehaviour
             fishPower = 3f;
             tracker = 25;
         }
-        else if (gamePhase == 1 && !speedSet)
+        else if (gamePhase == 1)
         {
             if (once2)
             {
@@ -126,7 +118,7 @@ public partial class GameController : MonoBehaviour
                 currSpeed = 4.5f;
             }
         }
-        else if (gamePhase == 2 && !speedSet)
+        else if (gamePhase == 2)
         {
             if (once)
             {

@@ -45,13 +45,17 @@ public class Joystick : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointer
     }
     public void OnPointerUp(PointerEventData eventData)
     {
+        inputVector = Vector2.zero;
         handle.anchoredPosition = Vector2.zero;
     }
     public void OnDrag(PointerEventData eventData)
     {
-        // Each component is the pointer's fraction of screen size, 0 to 1. A drag at (0.8, 0.9)
-        // has length 1.20, so the clamp gives about (0.66, 0.75).
-        inputVector = new Vector2(eventData.position.x / Screen.width, eventData.position.y / Screen.height);
+        // The pointer's offset from the centre of the background over its radius, clamped to
+        // length 1; the background's position is its pivot, and the handle follows the input.
+        Vector2 radius = background.sizeDelta / 2;
+        Vector2 centre = (Vector2)background.position + (new Vector2(0.5f, 0.5f) - background.pivot) * background.sizeDelta;
+        inputVector = new Vector2((eventData.position.x - centre.x) / radius.x, (eventData.position.y - centre.y) / radius.y);
         inputVector = Vector2.ClampMagnitude(inputVector, 1);
+        handle.anchoredPosition = inputVector * radius * handleRange;
     }
 }

@@ -17,11 +17,11 @@ public class Mine : MonoBehaviour
         // Top-right corner of the screen in world units; spawn positions are scaled from it.
         worldCam = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, Camera.main.transform.position.z));
         this.gameObject.transform.position = new Vector3(worldCam.x * 2, -worldCam.y * 0.7f);
-        // From phase 3 the upper spawn limit is taken from the Top object rather than 70% of
-        // screen height.
+        // From phase 3 the upper spawn limit is the Top bound's height rather than 70% of screen
+        // height.
         if (control.gamePhase >= 3)
         {
-            transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.x - 1));
+            transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
         }
         else
         {

@@ -21,7 +21,7 @@ public class pufferFish : MonoBehaviour
         this.gameObject.transform.position = new Vector3(worldCam.x * 2, -worldCam.y * 0.7f);
         if (control.gamePhase >= 3)
         {
-            transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.x - 1));
+            transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
         }
         else
         {

@@ -321,11 +321,11 @@ public class SpawningController : MonoBehaviour
                 }
                 break;           
         }
-        // From phase 3 the upper spawn limit comes from the Top object; earlier phases use 70% of
+        // From phase 3 the upper spawn limit is the Top bound's height; earlier phases use 70% of
         // screen height.
         if (control.gamePhase >= 3)
         {
-            pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.x - 1));
+            pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
         }
         else
         {
@@ -340,7 +340,7 @@ public class SpawningController : MonoBehaviour
             pufferFish.GetComponent<Fish>().size = 0.7f;
             if (control.gamePhase >= 3)
             {
-                pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.x - 1));
+                pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
             }
             else
             {
