@@ -61,9 +61,19 @@ public static class Host
     {
         Button button = Engine.Objects.Where(o => o.name == name).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
         if (button == null)
+        {
             Console.WriteLine("no button " + name);
-        else
+            return;
+        }
+        // As the engine's event system does, a script's exception is logged and the game goes on.
+        try
+        {
             button.onClick();
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e);
+        }
     }
 
     /// <summary>The pointer on the joystick at screen pixels (x, y): down first, then the drag.</summary>
