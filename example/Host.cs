@@ -33,20 +33,21 @@ public static class Host
     public static void Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string command = string.Join(" ", words);
         float x, y;
         if (words.Length == 2 && words[0] == "click")
             Click(words[1]);
         else if (words.Length == 3 && words[0] == "drag" && Number(words[1], out x) && Number(words[2], out y))
             Drag(x, y);
-        else if (line.Trim() == "release")
+        else if (command == "release")
             Release();
-        else if (line.Trim() == "key escape")
+        else if (command == "key escape")
             Escape();
         else if (words.Length == 2 && words[0] == "wait" && Number(words[1], out x))
             Wait(x);
-        else if (line.Trim() == "background" || line.Trim() == "foreground")
-            Focus(line.Trim() == "foreground");
-        else if (line.Trim() == "show")
+        else if (command == "background" || command == "foreground")
+            Focus(command == "foreground");
+        else if (command == "show")
             Show();
         else if (words.Length > 0)
             Console.WriteLine("unknown command: " + line);
