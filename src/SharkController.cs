@@ -135,11 +135,14 @@ public class SharkController : MonoBehaviour
         }
         else
         {
-            // With no vertical input the tilt eases back toward level by 1.1 per frame.
-            if (elevation > 0)
+            // With no vertical input the tilt eases back toward level by 1.1 per frame and stops
+            // there.
+            if (elevation > 1.1f)
                 elevation -= 1.1f;
-            else if (elevation < 0)
+            else if (elevation < -1.1f)
                 elevation += 1.1f;
+            else
+                elevation = 0;
             speedAndDirection = new Vector2(speedAndDirection.x, 0);
         }
         transform.position += new Vector3(speedAndDirection.x,speedAndDirection.y, 0f);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -84,6 +85,14 @@ public class GameTests : Play
             Assert.All(heights, y => Assert.True(y <= top));
             Assert.Contains(heights, y => y > -1);
         }
+        List<float> healthHeights = new List<float>();
+        for (int i = 0; i < 6; i++)
+        {
+            Do("wait 3");
+            healthHeights.AddRange(Spawned().Where(f => f.healthFish).Select(f => f.transform.position.y));
+        }
+        Assert.All(healthHeights, y => Assert.True(y <= top));
+        Assert.Contains(healthHeights, y => y > -1);
     }
 
     static Fish[] Spawned()
