@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// Holds the game state shared by the spawners, hazards and shark: phase, health, score and pause.
+/// The run's start, per-phase settings, pause panel, results and scene reloads.
 /// </summary>
 public partial class GameController : MonoBehaviour
 {
@@ -59,7 +59,7 @@ public partial class GameController : MonoBehaviour
         highScoreText.text = highscore.ToString();
     }
     /// <summary>
-    /// The dead screen's second part, run by ShowDeadScreen.
+    /// The run's results on the dead screen, shown by ShowDeadScreen.
     /// </summary>
     void ShowRunResults()
     {
