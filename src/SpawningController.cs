@@ -26,7 +26,7 @@ public class SpawningController : MonoBehaviour
         {
             return;
         }
-        transform.position = new Vector3(transform.position.x - 1 * Time.deltaTime, transform.position.y, transform.position.z);
+        transform.position = new Vector3(transform.position.x - Time.deltaTime, transform.position.y, transform.position.z);
     }
 
     IEnumerator SpawningCoroutine()
@@ -51,49 +51,49 @@ public class SpawningController : MonoBehaviour
     /// </summary>
     void Spawn() 
         {        
-        GameObject pufferFish = null;
+        GameObject fish = null;
         
-        int rnd2, rnd3;
+        int fishIndex, sizeRoll;
         switch (control.gamePhase)
         {
             case 0:
-                // Indices 0 to 3; rnd3 picks small (0 to 2, 3 in 5), medium (3) or large (4).
-                rnd2 = rnd.Next(0, 4);
-                rnd3 = rnd.Next(0, 5);
-                pufferFish = Instantiate(ListOfFish[rnd2], this.transform);
-                if (rnd3 < 3)
+                // Indices 0 to 3; sizeRoll picks small (0 to 2, 3 in 5), medium (3) or large (4).
+                fishIndex = rnd.Next(0, 4);
+                sizeRoll = rnd.Next(0, 5);
+                fish = Instantiate(ListOfFish[fishIndex], this.transform);
+                if (sizeRoll < 3)
                 {                                 
-                    pufferFish.GetComponent<Fish>().size = 0.7f;
-                    pufferFish.GetComponent<Fish>().eatable = true;
+                    fish.GetComponent<Fish>().size = 0.7f;
+                    fish.GetComponent<Fish>().eatable = true;
                 }
-                else if (rnd3 == 3)
+                else if (sizeRoll == 3)
                 {                
-                    pufferFish.GetComponent<Fish>().size = 1;
+                    fish.GetComponent<Fish>().size = 1;
                     // Medium fish are allowed from phaseSegment 1. Otherwise the fish is destroyed
                     // and Spawn rolls again, and the recursion ends once a permitted size comes
                     // up.
                     if(control.phaseSegment > 0)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                        
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
                 }
-                else if (rnd3 == 4)
+                else if (sizeRoll == 4)
                 {             
-                    pufferFish.GetComponent<Fish>().size = 1.3f;
+                    fish.GetComponent<Fish>().size = 1.3f;
                     // Large fish need phaseSegment 2 or more.
                     if (control.phaseSegment > 1)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                        
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
@@ -102,54 +102,54 @@ public class SpawningController : MonoBehaviour
             case 1:
                 // Indices 0 to 3 are always edible, in any of three sizes; indices 4 to 7 go
                 // through the same segment gates as phase 0.
-                rnd2 = rnd.Next(0, 8);
-                pufferFish = Instantiate(ListOfFish[rnd2], this.transform);
-                rnd3 = rnd.Next(0, 3);
-                if (rnd2 <= 3)
+                fishIndex = rnd.Next(0, 8);
+                fish = Instantiate(ListOfFish[fishIndex], this.transform);
+                sizeRoll = rnd.Next(0, 3);
+                if (fishIndex <= 3)
                 {
-                    pufferFish.GetComponent<Fish>().eatable = true;
-                    switch (rnd3)
+                    fish.GetComponent<Fish>().eatable = true;
+                    switch (sizeRoll)
                     {
                         case 0:
-                            pufferFish.GetComponent<Fish>().size = 0.7f;
+                            fish.GetComponent<Fish>().size = 0.7f;
                             break;
                         case 1:
-                            pufferFish.GetComponent<Fish>().size = 1f;
+                            fish.GetComponent<Fish>().size = 1f;
                             break;
                         case 2:
-                            pufferFish.GetComponent<Fish>().size = 1.3f;
+                            fish.GetComponent<Fish>().size = 1.3f;
                             break;
                     }
                 }
-                else if (rnd3 == 0)
+                else if (sizeRoll == 0)
                 {               
-                    pufferFish.GetComponent<Fish>().size = 0.7f;
-                    pufferFish.GetComponent<Fish>().eatable = true;
+                    fish.GetComponent<Fish>().size = 0.7f;
+                    fish.GetComponent<Fish>().eatable = true;
                 }
-                else if (rnd3 == 1)
+                else if (sizeRoll == 1)
                 {                 
-                    pufferFish.GetComponent<Fish>().size = 1;
+                    fish.GetComponent<Fish>().size = 1;
                     if (control.phaseSegment > 0)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                         
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
                 }
-                else if (rnd3 == 2)
+                else if (sizeRoll == 2)
                 {             
-                    pufferFish.GetComponent<Fish>().size = 1.3f;
+                    fish.GetComponent<Fish>().size = 1.3f;
                     if (control.phaseSegment > 1)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                        
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
@@ -157,54 +157,54 @@ public class SpawningController : MonoBehaviour
                 break;
             case 2:
                 // Phase 2 adds index 8. Indices up to 7 are always edible and only 8 is gated.
-                rnd2 = rnd.Next(0, 9);
-                pufferFish = Instantiate(ListOfFish[rnd2], this.transform);
-                rnd3 = rnd.Next(0, 3);
-                if (rnd2 <= 7)
+                fishIndex = rnd.Next(0, 9);
+                fish = Instantiate(ListOfFish[fishIndex], this.transform);
+                sizeRoll = rnd.Next(0, 3);
+                if (fishIndex <= 7)
                 {
-                    pufferFish.GetComponent<Fish>().eatable = true;
-                    switch (rnd3)
+                    fish.GetComponent<Fish>().eatable = true;
+                    switch (sizeRoll)
                     {
                         case 0:
-                            pufferFish.GetComponent<Fish>().size = 0.7f;
+                            fish.GetComponent<Fish>().size = 0.7f;
                             break;
                         case 1:
-                            pufferFish.GetComponent<Fish>().size = 1f;
+                            fish.GetComponent<Fish>().size = 1f;
                             break;
                         case 2:
-                            pufferFish.GetComponent<Fish>().size = 1.3f;
+                            fish.GetComponent<Fish>().size = 1.3f;
                             break;
                     }
                 }
-                else if (rnd3 == 0)
+                else if (sizeRoll == 0)
                 {            
-                    pufferFish.GetComponent<Fish>().size = 0.7f;
-                    pufferFish.GetComponent<Fish>().eatable = true;
+                    fish.GetComponent<Fish>().size = 0.7f;
+                    fish.GetComponent<Fish>().eatable = true;
                 }
-                else if (rnd3 == 1)
+                else if (sizeRoll == 1)
                 {                
-                    pufferFish.GetComponent<Fish>().size = 1;
+                    fish.GetComponent<Fish>().size = 1;
                     if (control.phaseSegment > 0)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                        
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
                 }
-                else if (rnd3 == 2)
+                else if (sizeRoll == 2)
                 {               
-                    pufferFish.GetComponent<Fish>().size = 1.3f;
+                    fish.GetComponent<Fish>().size = 1.3f;
                     if (control.phaseSegment > 1)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                         
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
@@ -212,54 +212,54 @@ public class SpawningController : MonoBehaviour
                 break;
             case 3:
                 // Phase 3 adds index 9, and only that one is gated.
-                rnd2 = rnd.Next(0, 10);
-                pufferFish = Instantiate(ListOfFish[rnd2], this.transform);
-                rnd3 = rnd.Next(0, 3);
-                if (rnd2 <= 8)
+                fishIndex = rnd.Next(0, 10);
+                fish = Instantiate(ListOfFish[fishIndex], this.transform);
+                sizeRoll = rnd.Next(0, 3);
+                if (fishIndex <= 8)
                 {
-                    pufferFish.GetComponent<Fish>().eatable = true;
-                    switch (rnd3)
+                    fish.GetComponent<Fish>().eatable = true;
+                    switch (sizeRoll)
                     {
                         case 0:
-                            pufferFish.GetComponent<Fish>().size = 0.7f;
+                            fish.GetComponent<Fish>().size = 0.7f;
                             break;
                         case 1:
-                            pufferFish.GetComponent<Fish>().size = 1f;
+                            fish.GetComponent<Fish>().size = 1f;
                             break;
                         case 2:
-                            pufferFish.GetComponent<Fish>().size = 1.3f;
+                            fish.GetComponent<Fish>().size = 1.3f;
                             break;
                     }
                 }
-                else if (rnd3 == 0)
+                else if (sizeRoll == 0)
                 {               
-                    pufferFish.GetComponent<Fish>().size = 0.7f;
-                    pufferFish.GetComponent<Fish>().eatable = true;
+                    fish.GetComponent<Fish>().size = 0.7f;
+                    fish.GetComponent<Fish>().eatable = true;
                 }
-                else if (rnd3 == 1)
+                else if (sizeRoll == 1)
                 {                
-                    pufferFish.GetComponent<Fish>().size = 1;
+                    fish.GetComponent<Fish>().size = 1;
                     if (control.phaseSegment > 0)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                         
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
                 }
-                else if (rnd3 == 2)
+                else if (sizeRoll == 2)
                 {               
-                    pufferFish.GetComponent<Fish>().size = 1.3f;
+                    fish.GetComponent<Fish>().size = 1.3f;
                     if (control.phaseSegment > 1)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                        
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
@@ -267,54 +267,54 @@ public class SpawningController : MonoBehaviour
                 break;
             case 4:
                 // Phase 4 adds index 10, and only that one is gated.
-                rnd2 = rnd.Next(0, 11);
-                pufferFish = Instantiate(ListOfFish[rnd2], this.transform);
-                rnd3 = rnd.Next(0, 3);
-                if (rnd2 <= 9)
+                fishIndex = rnd.Next(0, 11);
+                fish = Instantiate(ListOfFish[fishIndex], this.transform);
+                sizeRoll = rnd.Next(0, 3);
+                if (fishIndex <= 9)
                 {
-                    pufferFish.GetComponent<Fish>().eatable = true;
-                    switch (rnd3)
+                    fish.GetComponent<Fish>().eatable = true;
+                    switch (sizeRoll)
                     {
                         case 0:
-                            pufferFish.GetComponent<Fish>().size = 0.7f;
+                            fish.GetComponent<Fish>().size = 0.7f;
                             break;
                         case 1:
-                            pufferFish.GetComponent<Fish>().size = 1f;
+                            fish.GetComponent<Fish>().size = 1f;
                             break;
                         case 2:
-                            pufferFish.GetComponent<Fish>().size = 1.3f;
+                            fish.GetComponent<Fish>().size = 1.3f;
                             break;
                     }
                 }
-                else if (rnd3 == 0)
+                else if (sizeRoll == 0)
                 {              
-                    pufferFish.GetComponent<Fish>().size = 0.7f;
-                    pufferFish.GetComponent<Fish>().eatable = true;
+                    fish.GetComponent<Fish>().size = 0.7f;
+                    fish.GetComponent<Fish>().eatable = true;
                 }
-                else if (rnd3 == 1)
+                else if (sizeRoll == 1)
                 {                
-                    pufferFish.GetComponent<Fish>().size = 1;
+                    fish.GetComponent<Fish>().size = 1;
                     if (control.phaseSegment > 0)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                       
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
                 }
-                else if (rnd3 == 2)
+                else if (sizeRoll == 2)
                 {                
-                    pufferFish.GetComponent<Fish>().size = 1.3f;
+                    fish.GetComponent<Fish>().size = 1.3f;
                     if (control.phaseSegment > 1)
                     {
-                        pufferFish.GetComponent<Fish>().eatable = true;
+                        fish.GetComponent<Fish>().eatable = true;
                     }
                     else
                     {                         
-                        Destroy(pufferFish);
+                        Destroy(fish);
                         Spawn();
                         return;
                     }
@@ -325,26 +325,26 @@ public class SpawningController : MonoBehaviour
         // screen height.
         if (control.gamePhase >= 3)
         {
-            pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
+            fish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
         }
         else
         {
-            pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, worldCam.y * 0.7f));
+            fish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, worldCam.y * 0.7f));
         }
         // A 1 in 8 chance adds a small edible health fish on top of the regular spawn.
         if (rnd.Next(0, 8) == 3)
         {
-            pufferFish = Instantiate(control.HealthFish, this.transform);
-            pufferFish.GetComponent<Fish>().healthFish = true;
-            pufferFish.GetComponent<Fish>().eatable = true;
-            pufferFish.GetComponent<Fish>().size = 0.7f;
+            fish = Instantiate(control.HealthFish, this.transform);
+            fish.GetComponent<Fish>().healthFish = true;
+            fish.GetComponent<Fish>().eatable = true;
+            fish.GetComponent<Fish>().size = 0.7f;
             if (control.gamePhase >= 3)
             {
-                pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
+                fish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, control.Top.transform.position.y - 1));
             }
             else
             {
-                pufferFish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, worldCam.y * 0.7f));
+                fish.transform.position = new Vector2(worldCam.x * 2, Random.Range(-worldCam.y + 1, worldCam.y * 0.7f));
             }
         }
     }     
