@@ -18,7 +18,7 @@ public partial class GameController : MonoBehaviour
     public GameObject fishesHolder, PanelInfo, WelcomeScreen, BackButton, PauseButton, mainUI, finalBanner, mask, LocUI, Bottom;
     public GameObject[] vals;
     [SerializeField] List<Sprite> listOfBackgrounds;
-    bool speedSet = false, once = true, once2 = true;
+    bool speedSet = false, phase2SettingsPending = true, phase1SettingsPending = true;
     public List<GameObject> fishes = new List<GameObject>();
     public float tracker;
     public int highscore, channelCount, tutorialsNeeded = 22;
@@ -111,20 +111,20 @@ public partial class GameController : MonoBehaviour
         }
         else if (gamePhase == 1)
         {
-            if (once2)
+            if (phase1SettingsPending)
             {
                 fishPower = 4f;
-                once2 = false;
+                phase1SettingsPending = false;
                 currSpeed = 4.5f;
             }
         }
         else if (gamePhase == 2)
         {
-            if (once)
+            if (phase2SettingsPending)
             {
                 phaseSegment = 0;
                 fishPower = 5f;
-                once = false;
+                phase2SettingsPending = false;
                 currSpeed = 5f;
             }
         }
@@ -136,7 +136,7 @@ public partial class GameController : MonoBehaviour
         audioManager.Play(audioManager.UIClick);
         // The current velocity is kept so Resume can restore it.
         movementDir = player.speedAndDirection;
-        player.speedAndDirection = new Vector2(0, 0);
+        player.speedAndDirection = Vector2.zero;
         gamePaused = true;
         BackButton.SetActive(true);
         PauseButton.SetActive(false);

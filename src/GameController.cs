@@ -452,11 +452,11 @@ public partial class GameController : MonoBehaviour
     /// The shark briefly grows to the target scale plus 0.6, then settles; for example, a target of
     /// 1.3 goes to 1.9 and then back to 1.3.
     /// </summary>
-    IEnumerator scaleShark(float endAmmount)
+    IEnumerator scaleShark(float endAmount)
     {
-        currentShark.transform.DOScale(endAmmount+0.6f, 0.5f);
+        currentShark.transform.DOScale(endAmount+0.6f, 0.5f);
         yield return new WaitForSeconds(0.5f);
-        currentShark.transform.DOScale(endAmmount, 0.5f);
+        currentShark.transform.DOScale(endAmount, 0.5f);
     }
 
 
