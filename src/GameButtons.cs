@@ -91,7 +91,7 @@ public class GameButtons : MonoBehaviour
                 control.menuPhase = 1;
                 control.gamePaused = true;
                 control.menuBG.GetComponent<Image>().DOFade(0.7f, 0.5f);
-                control.PauseObj.transform.DOLocalMove(new Vector3(0, 0, 0), 0.7f);
+                control.PauseObj.transform.DOLocalMove(Vector3.zero, 0.7f);
                 break;
             case 5:
                 StartCoroutine(control.loadScene(1));
