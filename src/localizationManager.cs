@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using UnityEngine;
@@ -17,8 +18,8 @@ public class LocalizationManager   {
     /// </summary>
     private string[] languages = { "en", "de", "fr", "es", "pt", "it","ru"};
 
-    private System.Collections.Generic.Dictionary<string, string> unityLanguages = new System.Collections.Generic.Dictionary<string, string>();
-    private System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>> localizedContent;
+    private Dictionary<string, string> unityLanguages = new Dictionary<string, string>();
+    private Dictionary<string, Dictionary<string, string>> localizedContent;
 
     public static LocalizationManager i {
         get {
@@ -59,18 +60,18 @@ public class LocalizationManager   {
 
         for (int i = 0; i < languages.Length; i++)
         {
-            System.Collections.Generic.Dictionary<string, string> tempDict = new System.Collections.Generic.Dictionary<string, string>();
+            Dictionary<string, string> texts = new Dictionary<string, string>();
             string currentLanguage = languages[i];
 
             for (int j = 0; j < localizedStrings.xmlLocalizedStringNodes.Count; j++)
             {
-                string tempLang = (string)localizedStrings.xmlLocalizedStringNodes[j].GetType().GetField(currentLanguage).GetValue(localizedStrings.xmlLocalizedStringNodes[j]);
+                string text = (string)localizedStrings.xmlLocalizedStringNodes[j].GetType().GetField(currentLanguage).GetValue(localizedStrings.xmlLocalizedStringNodes[j]);
                 // Add throws when two nodes share an id.
-                tempDict.Add(localizedStrings.xmlLocalizedStringNodes[j].id, tempLang);
+                texts.Add(localizedStrings.xmlLocalizedStringNodes[j].id, text);
             }
             // localizedContent is created only in init, so calling this method on its own fails on
             // null.
-            localizedContent.Add(currentLanguage, tempDict);
+            localizedContent.Add(currentLanguage, texts);
         }
     }
 
@@ -112,16 +113,16 @@ public class LocalizationManager   {
 
     public void init(string currentLanguage)
     {
-        localizedContent = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
+        localizedContent = new Dictionary<string, Dictionary<string, string>>();
         initStrings();
 
 
-        string tempLang;
+        string languageCode;
         // This expects a SystemLanguage name such as "German", not a code such as "de"; anything
         // not in the table becomes "en".
-        if (unityLanguages.TryGetValue((currentLanguage), out tempLang))
+        if (unityLanguages.TryGetValue(currentLanguage, out languageCode))
         {
-            _currentLanguage = tempLang;
+            _currentLanguage = languageCode;
         }
         else
         {
@@ -138,7 +139,7 @@ public class LocalizationManager   {
         {
             return localizedContent[_currentLanguage][ID];
         }
-        catch (System.Collections.Generic.KeyNotFoundException)
+        catch (KeyNotFoundException)
         {
             // A missing id gives an empty string instead of an exception.
             return "";
