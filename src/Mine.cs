@@ -47,7 +47,7 @@ public class Mine : MonoBehaviour
             // paused.
             if (!control.gamePaused)
             {
-                // Clamps at zero, so a full 100 health survives three hits and the fourth kills.
+                // Clamps at zero.
                 if (control.health - 25 <= 0)
                 {
                     control.health = 0;
@@ -59,7 +59,7 @@ public class Mine : MonoBehaviour
             }
             gameObject.GetComponent<Animator>().enabled = true;
             StartCoroutine(Destroy());
-            collision.GetComponent<SharkController>().StartCoroutine((collision.GetComponent<SharkController>().takeDmg()));
+            collision.GetComponent<SharkController>().StartCoroutine(collision.GetComponent<SharkController>().takeDmg());
         }
         
     }

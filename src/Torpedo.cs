@@ -42,7 +42,7 @@ public class Torpedo : MonoBehaviour
         {
             if (!control.gamePaused)
             {
-                // Clamped at zero: from 100, four hits are fatal.
+                // Clamped at zero.
                 if (control.health - 25 <= 0)
                 {
                     control.health = 0;
