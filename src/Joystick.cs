@@ -17,22 +17,21 @@ public class Joystick : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointer
     private const float handleRange = 0.6f;
 
 
-    public float Horizontal { get { return (inputVector.x); } }
-    public float Vertical { get { return (inputVector.y); } }
+    public float Horizontal { get { return inputVector.x; } }
+    public float Vertical { get { return inputVector.y; } }
 
     Vector2 pos;
 
     private void Start()
     {
         baseRect = GetComponent<RectTransform>();
-        Canvas canvas = gameObject.GetComponentInParent<Canvas>();
+        canvas = gameObject.GetComponentInParent<Canvas>();
         if(canvas == null)
         {
             Debug.LogError("The joystick is not placed inside canvas.");
         }
         // The background pivot sits at 20% from its lower-left corner.
-        Vector2 center = new Vector2(0.2f, 0.2f);
-        background.pivot = center;
+        background.pivot = new Vector2(0.2f, 0.2f);
         if(canvas.renderMode == RenderMode.ScreenSpaceOverlay)
         {
             cam = canvas.worldCamera;
